@@ -41,7 +41,7 @@ public static class Example
         Time.deltaTime = 0.1f;
         Input.axes["Horizontal"] = command == "a" ? -1 : command == "d" ? 1 : 0;
         Input.axes["Vertical"] = command == "w" ? 1 : command == "s" ? -1 : 0;
-        if (command == "wall") ball.SendMessage("OnCollisionEnter", new Collision { transform = wall.transform });
+        foreach (var w in words) if (w == "wall") ball.SendMessage("OnCollisionEnter", new Collision { transform = wall.transform });
         if (command == "plate") ball.SendMessage("OnCollisionStay", new Collision { transform = sphere.plate.transform });
         if (command == "win") ball.SendMessage("OnTriggerEnter", sphere.win.GetComponent<Collider>());
         if (words[0] == "ball" && words.Length == 4)

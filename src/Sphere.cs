@@ -32,7 +32,7 @@ public class Sphere : MonoBehaviour
 
         // Checked every frame, but deactivating the ball stops Update, so the loss sound and UI
         // change run once per game.
-        if (points == 0)
+        if (points <= 0)
         {
             gameOverSound.Play();
             resultInfo.color = Color.red;
@@ -64,6 +64,7 @@ public class Sphere : MonoBehaviour
             // Dropping from 3 above the centre puts the ball back onto the board; the y clamp
             // above only limits height while it is above 0.5.
             transform.position = new Vector3(0, 3f, 0);
+            GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
         }
     }
 

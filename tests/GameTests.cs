@@ -49,6 +49,8 @@ public class GameTests
         Assert.Equal(end, Frames("win"));
         Assert.Equal("Punkte: 0", sphere.pointInfo.text);
         Assert.Equal(Color.red, sphere.resultInfo.color);
+        Example.BuildScene();
+        Assert.Equal(end, Frames("wall wall", "wall wall"));
     }
 
     [Fact]

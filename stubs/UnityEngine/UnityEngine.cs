@@ -49,7 +49,6 @@ namespace UnityEngine
             activeSelf = value;
         }
 
-        // An inactive object gets no messages.
         public void SendMessage(string methodName, object value = null)
         {
             if (!activeSelf) return;
@@ -73,7 +72,7 @@ namespace UnityEngine
         Vector3 angles;
         public Vector3 position;
 
-        // Objects have no parents here, so local is world.
+        // No parents, so local is world.
         public Vector3 localPosition { get => position; set => position = value; }
 
         public Vector3 eulerAngles
